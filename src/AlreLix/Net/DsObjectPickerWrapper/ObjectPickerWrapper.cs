@@ -1,0 +1,69 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace AlreLix.Net.DsObjectPickerWrapper
+{
+    public class ObjectPickerWrapper 
+    {
+        private ADObject[] ProcessSelections(IDataObject dataObj)
+        {
+            if (dataObj == null)
+                return null;
+
+            ADObject[] aObject = null;
+
+            STGMEDIUM stm = new STGMEDIUM();
+
+            stm.tymed = (uint)TYMED.TYMED_HGLOBAL;
+            stm.hGlobal = IntPtr.Zero;
+            stm.pUnkForRelease = null;
+
+            FORMATETC fmt = new FORMATETC();
+
+            fmt.cfFormat = DataFormats.GetFormat("CFSTR_DSOP_DS_SELECTION_LIST").Id;
+            fmt.ptd = IntPtr.Zero;
+            fmt.dwAspect = (uint)DVASPECT.DVASPECT_CONTENT;
+            fmt.lindex = -1;
+            fmt.tymed = (uint)TYMED.TYMED_HGLOBAL;
+
+
+            dataObj.GetData(ref fmt, ref stm);
+
+            IntPtr pDsSL = PInvoke.GlobalLock(stm.hGlobal);
+
+            try
+            {
+                IntPtr elem = pDsSL;
+
+                int m_iItems = Marshal.ReadInt32(elem);
+
+                if (m_iItems > 0)
+                {
+                    aObject = new ADObject[m_iItems];
+
+                    elem = (IntPtr)((int)elem + (Marshal.SizeOf(typeof(uint)) * 2));
+
+                    for (int i = 0; i < m_iItems; i++)
+                    {
+
+                        DS_SELECTION temp = (DS_SELECTION)System.Runtime.InteropServices.Marshal.PtrToStructure(elem, typeof(DS_SELECTION));
+                        Marshal.DestroyStructure(elem, typeof(DS_SELECTION));
+                        elem = (IntPtr)((int)elem + Marshal.SizeOf(typeof(DS_SELECTION)));
+                        aObject[i] = new ADObject();
+                        aObject[i].Name = temp.pwzName;
+                        aObject[i].UPN = temp.pwzADsPath;
+                        aObject[i].ClassName = temp.pwzClass.ToLower();
+                    }
+                }
+            }
+            finally
+            {
+                PInvoke.GlobalUnlock(pDsSL);
+            }
+
+            return aObject;
+        }
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace Computers
+{
+    public class DiscoveryStatusHelper
+    {
+        public OpCommon.DiscoveryStatus status;
+    }
+}
