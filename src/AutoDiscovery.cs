@@ -33,7 +33,7 @@ namespace Computers
         /// shown once.
         /// </summary>
         private bool displayAutoProtectWarning;
-        private OpCommon.DiscoveryStatusHelper currentStatus;
+        private DiscoveryStatusHelper currentStatus;
         private bool workInMemory = false;
 
         /// <summary>
@@ -1151,8 +1151,8 @@ namespace Computers
         {
             switch (currentStatus.status)
             {
-                case DiscoveryStatus.NothingRunning:
-                    // Right after a start the status can still read NothingRunning, so the
+                case DiscoveryStatus.UNKNOWN:
+                    // Right after a start the status can still read UNKNOWN, so the
                     // progress bar stays visible and the start button stays disabled.
                     if (discoveryJustStarting)
                     {
@@ -1164,15 +1164,15 @@ namespace Computers
                         progressBarDiscovery.Visible = false;
                     }
                     break;
-                case DiscoveryStatus.FullDiscoveryRunning:
+                case DiscoveryStatus.DISCOVERY_STARTED:
                     progressBarDiscovery.Visible = true;
                     discoveryJustStarting = false;
                     break;
-                case DiscoveryStatus.ScheduledDiscoveryRunning:
+                case DiscoveryStatus.DISCOVERY_ACTIVE:
                     discoveryJustStarting = false;
                     progressBarDiscovery.Visible = true;
                     break;
-                case DiscoveryStatus.DiscoveryComplete:
+                case DiscoveryStatus.DISCOVERY_FINISHED:
                     discoveryJustStarting = false;
                     progressBarDiscovery.Visible = false;
                     // Only a completed discovery enables the start button again.
@@ -1199,7 +1199,7 @@ namespace Computers
             autoProtectSettings.Commit();
             this.buttonStartDiscovery.Enabled = false;
             discoveryJustStarting = true;
-            currentStatus.status = DiscoveryStatus.FullDiscoveryRunning;
+            currentStatus.status = DiscoveryStatus.DISCOVERY_STARTED;
             this.timerRefresh.Start();
             // Called directly so the progress bar shows without waiting for the first 500 ms tick.
             timerRefresh_Tick(null, null);

@@ -75,7 +75,7 @@ namespace Computers
         return retVal;
       }
       // This column always shows slot 4 and ignores the map.
-      if (computerColumn == ComputersColumn.SheduledAt)
+      if (computerColumn == ComputersColumn.SheduledFor)
       {
         return fields[4].ToString();
       }

@@ -157,6 +157,7 @@ namespace Computers
             currentStatus = new DiscoveryStatusHelper();
             DateTime startTime = DateTime.Now;
             InitializeComponent();
+            overlappedControl1.PanelIndex = 1;
             #region Localize tree
 
             // Navigation taskpad
@@ -1525,7 +1526,7 @@ namespace Computers
                 }
             }
 
-            MoveToPolicy movePol = new MoveToPolicy(PolicyActions.MoveToPolicy);
+            MoveToPolicy movePol = new MoveToPolicy(PolicyActions.MoveComputersOnly);
             movePol.MovingComputers = movingComputers;
             movePol.ExtComputers = this.computers;
             if ( !differentPoliciesApplyed)

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AlreLix.Net;
+using DsObjectPickerWrapper = AlreLix.Net.DsObjectPickerWrapper;
 using System.Text;
 using System.Collections.Generic;
 using GfiLogging;
