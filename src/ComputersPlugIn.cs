@@ -772,8 +772,7 @@ namespace Computers
 
             // Clicking the column that is already sorted only reverses the direction, because
             // GetComputerByIndex reads the same sorted list backwards. Any other column, or a
-            // changed list, rebuilds the keys and resets to ascending. The flag itself is left
-            // untouched on that path.
+            // changed list, rebuilds the keys and resets to ascending.
             if (this.selectedComputersColumn == (ComputersColumn)reorderedColumn && this.computersListChanged == false)
             {
                 computersSortedAscending = !computersSortedAscending;
@@ -822,6 +821,7 @@ namespace Computers
                 // After this, a click on the same column toggles the direction instead of
                 // rebuilding the keys.
                 computersListChanged = false;
+                computersSortedAscending = true;
                 selectedComputersColumn = (ComputersColumn)reorderedColumn;
             }
         }

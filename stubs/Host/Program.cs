@@ -20,6 +20,23 @@ namespace Host
         [STAThread]
         public static void Main()
         {
+            PageControl page;
+            Form window = Open(out page);
+            window.Shown += delegate
+            {
+                Thread reader = new Thread(delegate() { ReadRequests(page); });
+                reader.IsBackground = true;
+                reader.Start();
+            };
+            Application.Run(window);
+        }
+
+        /// <summary>
+        /// The console window holding the Computers page: the page is selected and activated when
+        /// the window shows, and closed when it closes.
+        /// </summary>
+        public static Form Open(out PageControl page)
+        {
             Form window = new Form();
             window.Text = "Management console";
             window.Size = new Size(1260, 860);
@@ -27,21 +44,19 @@ namespace Host
             ToolStripStatusLabel status = new ToolStripStatusLabel();
             statusBar.Items.Add(status);
             AppFramework framework = new AppFramework(delegate(string text) { status.Text = text; });
-            PageControl page = new Computers.ComputersPlugIn();
-            page.Dock = DockStyle.Fill;
-            framework.AddPage(page, "idComputers");
-            window.Controls.Add(page);
+            PageControl computers = new Computers.ComputersPlugIn();
+            computers.Dock = DockStyle.Fill;
+            framework.AddPage(computers, "idComputers");
+            window.Controls.Add(computers);
             window.Controls.Add(statusBar);
             window.Shown += delegate
             {
-                page.OnSelect();
-                page.Select();
-                Thread reader = new Thread(delegate() { ReadRequests(page); });
-                reader.IsBackground = true;
-                reader.Start();
+                computers.OnSelect();
+                computers.Select();
             };
-            window.FormClosing += delegate { page.OnClose(); };
-            Application.Run(window);
+            window.FormClosing += delegate { computers.OnClose(); };
+            page = computers;
+            return window;
         }
 
         private static void ReadRequests(PageControl page)
