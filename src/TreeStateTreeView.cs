@@ -13,12 +13,15 @@ namespace Computers
         public TreeStateTreeView()
         {
             StateImageList = new ImageList();
-            foreach (ButtonState state in new ButtonState[] { ButtonState.Normal, ButtonState.Checked | ButtonState.Inactive, ButtonState.Checked })
+            for (int state = 0; state < 3; state++)
             {
                 Bitmap image = new Bitmap(16, 16);
                 using (Graphics graphics = Graphics.FromImage(image))
                 {
-                    ControlPaint.DrawCheckBox(graphics, 2, 2, 13, 13, state | ButtonState.Flat);
+                    if (state == 1)
+                        ControlPaint.DrawMixedCheckBox(graphics, 2, 2, 13, 13, ButtonState.Checked | ButtonState.Flat);
+                    else
+                        ControlPaint.DrawCheckBox(graphics, 2, 2, 13, 13, state == 2 ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
                 }
                 StateImageList.Images.Add(image);
             }
