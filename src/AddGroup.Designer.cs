@@ -30,7 +30,6 @@ namespace Computers
             this.btnOk.AccessibleName = null;
             resources.ApplyResources(this.btnOk, "btnOk");
             this.btnOk.BackgroundImage = null;
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Font = null;
             this.btnOk.Name = "btnOk";
             this.btnOk.UseVisualStyleBackColor = true;

@@ -32,7 +32,7 @@ namespace Computers
 
             computerGroups.Begin();
 
-            if (computerGroups.GroupNameExists(textBox1.Text) != "")
+            if (computerGroups.GroupNameExists(textBox1.Text.Trim()) != "")
             {
                 MessageBox.Show(Properties.Resources.GroupExists, Properties.Resources.GroupExistsShort);
                 computerGroups.Cancel();
@@ -46,6 +46,7 @@ namespace Computers
             computerGroups.AddGroup(groupName);
 
             computerGroups.Commit();
+            this.DialogResult = DialogResult.OK;
         }
     }
 }

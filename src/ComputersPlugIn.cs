@@ -2384,9 +2384,9 @@ namespace Computers
                     cg.RemoveGroup(navPnComputers.SelectedNode.Text);
                     cg.Commit();
 
-                    // After the node is removed, selection moves to the previous sibling. The
-                    // first group has none, so the selection becomes null.
-                    System.Windows.Forms.TreeNode tn = navPnComputers.SelectedNode.PrevNode;
+                    // After the node is removed, selection moves to the node before it: the
+                    // previous group, or "All computers" for the first group.
+                    System.Windows.Forms.TreeNode tn = navPnComputers.SelectedNode.PrevVisibleNode;
                     navPnComputers.Nodes.Remove(navPnComputers.SelectedNode);
                     navPnComputers.SelectedNode = tn;
                 }

@@ -64,7 +64,7 @@ namespace GfiAppFramework.UI
         }
 
         public string Title { get { return title.Text; } set { title.Text = value; } }
-        public TreeNodeCollection Nodes { get { return tree.Nodes; } }
+        public NodeCollection Nodes { get { return new NodeCollection(tree.Nodes); } }
         public TreeNode SelectedNode { get { return tree.SelectedNode; } set { tree.SelectedNode = value; } }
         public ImageList Images { get { return tree.ImageList; } set { tree.ImageList = value; } }
         public bool LabelEdit { get { return tree.LabelEdit; } set { tree.LabelEdit = value; } }
@@ -96,6 +96,38 @@ namespace GfiAppFramework.UI
             for (TreeNode node = tree.Nodes.Count > 0 ? tree.Nodes[0] : null; node != null; node = node.NextVisibleNode)
                 rows++;
             Height = Math.Max(min, Math.Min(max, title.Height + (rows + 1) * tree.ItemHeight));
+        }
+    }
+
+    /// <summary>
+    /// The top nodes of a TreeNavigationPanel. Remove takes a node out of the tree wherever it
+    /// is, as Windows Forms does on Windows.
+    /// </summary>
+    public class NodeCollection
+    {
+        private readonly TreeNodeCollection nodes;
+
+        internal NodeCollection(TreeNodeCollection nodes)
+        {
+            this.nodes = nodes;
+        }
+
+        public int Count { get { return nodes.Count; } }
+        public TreeNode this[int index] { get { return nodes[index]; } }
+
+        public int Add(TreeNode node)
+        {
+            return nodes.Add(node);
+        }
+
+        public void Clear()
+        {
+            nodes.Clear();
+        }
+
+        public void Remove(TreeNode node)
+        {
+            node.Remove();
         }
     }
 
