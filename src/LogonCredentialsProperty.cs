@@ -124,7 +124,8 @@ namespace Computers
                     {
                         computer.InheritLogonCredentials = rbInherit.Checked ? "1" : "0";
                         computer.LoginUserName = edUserName.Text;
-                        computer.LoginUserPassword = encryptedPassword;
+                        if (edPassword.Text != "<DummyPassword>")
+                            computer.LoginUserPassword = encryptedPassword;
                         extComputers.UpdateComputer(computer);
                     }
                 }
@@ -139,7 +140,8 @@ namespace Computers
                     {
                         computer.InheritLogonCredentials = rbInherit.Checked ? "1" : "0";
                         computer.LoginUserName = edUserName.Text;
-                        computer.LoginUserPassword = encryptedPassword;
+                        if (edPassword.Text != "<DummyPassword>")
+                            computer.LoginUserPassword = encryptedPassword;
                         extComputers.UpdateComputer(computer);
                     }
                 }
