@@ -36,6 +36,7 @@ namespace Tests
         /// <param name="files">File name and XML, each replacing the sample file of that name.</param>
         public TestConsole(params string[] files)
         {
+            Ui.StopTimers();
             DataDir = Path.Combine(Path.GetTempPath(), "computers-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataDir);
             Dictionary<string, string> data = new Dictionary<string, string>
@@ -150,6 +151,12 @@ namespace Tests
     public static class Ui
     {
         private static readonly List<System.Windows.Forms.Timer> timers = new List<System.Windows.Forms.Timer>();
+
+        static Ui()
+        {
+            // A fault in an event handler fails the test instead of opening an error dialog.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+        }
 
         private static System.Windows.Forms.Timer Every50ms(EventHandler tick)
         {
