@@ -198,7 +198,28 @@ namespace Tests
 
         public static T Field<T>(object target, string name)
         {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                    return (T)field.GetValue(target);
+            }
+        }
+
+        /// <summary>
+        /// The first control of type T in the control's tree that matches.
+        /// </summary>
+        public static T Find<T>(Control root, Func<T, bool> match) where T : Control
+        {
+            foreach (Control child in root.Controls)
+            {
+                T found = child as T;
+                if (found == null || !match(found))
+                    found = Find(child, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         public static object Call(object target, string method, params object[] args)
@@ -217,12 +238,12 @@ namespace Tests
         /// Runs the action on the next form of type T that opens, from the UI thread's message loop,
         /// so also inside a modal dialog's loop.
         /// </summary>
-        public static void OnForm<T>(Action<T> action) where T : Form
+        public static void OnForm<T>(Action<T> action, Func<T, bool> match = null) where T : Form
         {
             System.Windows.Forms.Timer timer = null;
             timer = Every50ms(delegate
             {
-                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && (match == null || match(f)));
                 if (form == null)
                     return;
                 timer.Stop();
