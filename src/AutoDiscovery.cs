@@ -182,9 +182,9 @@ namespace Computers
                 #region SET MONTH DAY 
                 // set today as default day and weekday
                 textBoxMonthDays.Text = DateTime.Now.Day.ToString();
-                // Integer division gives day 1–6 → 0, 7–13 → 1, 15 → 2, and 28–31 → 4. Index 4 is
+                // Integer division gives day 1–7 → 0, 8–14 → 1, 15 → 2, and 29–31 → 4. Index 4 is
                 // the last of the five comboBoxDayPosition items, so the index always fits.
-                int weekDay = DateTime.Now.Day / 7;
+                int weekDay = (DateTime.Now.Day - 1) / 7;
                 comboBoxDayPosition.SelectedIndex = weekDay;
                 #endregion
 
@@ -216,7 +216,7 @@ namespace Computers
                 }
                 else if (interval == "daily")
                 {
-                    radioButtonDaily.Select();
+                    radioButtonDaily.Checked = true;
                     // A stored "-1" leaves the text box as designed.
                     if (param1 != "-1")
                     {
