@@ -131,6 +131,26 @@ namespace Tests
             Call("lvComputers_MouseUp", null, null);
         }
 
+        /// <summary>
+        /// Hands a request line to the page from a worker thread, as the console stand-in does,
+        /// and returns what it printed.
+        /// </summary>
+        public string Request(string line)
+        {
+            string result = null;
+            Thread console = new Thread(() => result = Host.Program.Request(Page, line));
+            console.Start();
+            Ui.WaitFor(() => !console.IsAlive);
+            WaitIdle();
+            return result;
+        }
+
+        public string[] Messages()
+        {
+            ListView messages = Field<ListView>("lvMessages");
+            return Enumerable.Range(0, messages.VirtualListSize).Select(i => messages.Items[i].SubItems[1].Text).ToArray();
+        }
+
         public ESECCrmi.Computer Stored(string name)
         {
             return new ESECCrmi.Computers().GetComputerByName(name);
@@ -247,7 +267,10 @@ namespace Tests
                 if (form == null)
                     return;
                 timer.Stop();
-                action(form);
+                if (form.InvokeRequired)
+                    form.Invoke(action, form);
+                else
+                    action(form);
             });
         }
 
@@ -257,13 +280,18 @@ namespace Tests
         public static List<string> AnswerMessages(params DialogResult[] answers)
         {
             List<string> texts = new List<string>();
+            HashSet<Form> answered = new HashSet<Form>();
             Every50ms(delegate
             {
                 Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                if (box == null)
+                if (box == null || !answered.Add(box))
                     return;
                 texts.Add(Field<string>(box, "msgbox_text"));
-                box.DialogResult = texts.Count <= answers.Length ? answers[texts.Count - 1] : DialogResult.OK;
+                DialogResult answer = texts.Count <= answers.Length ? answers[texts.Count - 1] : DialogResult.OK;
+                if (box.InvokeRequired)
+                    box.Invoke(new Action(() => box.DialogResult = answer));
+                else
+                    box.DialogResult = answer;
             });
             return texts;
         }

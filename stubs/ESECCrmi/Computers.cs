@@ -30,7 +30,7 @@ namespace ESECCrmi
 
         private void Set(string name, object value)
         {
-            Node.SetAttributeValue(name, Convert.ToString(value, CultureInfo.InvariantCulture));
+            Node.SetAttributeValue(name, value);
         }
 
         private double GetNumber(string name)
