@@ -161,6 +161,9 @@ namespace Tests
             Ui.StopTimers();
             if (Window != null)
             {
+                // Lets the page's last reload and banner check hand back before the window goes.
+                WaitIdle();
+                Ui.Pump();
                 Window.Close();
                 Window.Dispose();
             }
