@@ -76,10 +76,13 @@ namespace Tests
                 Banner(console);
                 List<string> messages = Ui.AnswerMessages();
                 console.Select("PC-INSTALL");
-                console.Call("deploySelectedAgentsToolStripMenuItem_Click", null, null);
+                string[] paths = { "actionLinkDeploySelected_LinkClicked", "actionLinkScheduleDeployment_LinkClicked",
+                    "deploySelectedAgentsToolStripMenuItem_Click", "sheduleToolStripMenuItem_Click", "deployAgentsToolStripMenuItem_Click",
+                    "scheduleDeploymentForAgentsToolStripMenuItem_Click", "deployAgentsToolStripMenuItem1_Click", "scheduleDeploymentToolStripMenuItem_Click" };
+                foreach (string path in paths)
+                    console.Call(path, null, null);
                 Assert.True((bool)console.Call("ProcessDialogKey", Keys.Control | Keys.D));
-                console.Call("scheduleDeploymentForAgentsToolStripMenuItem_Click", null, null);
-                Assert.Equal(Enumerable.Repeat("The licence key is not valid. No deployment can be started.", 3), messages);
+                Assert.Equal(Enumerable.Repeat("The licence key is not valid. No deployment can be started.", paths.Length + 1), messages);
                 Assert.Equal(0, console.Stored("PC-INSTALL").ScheduleDeployment);
             }
         }
