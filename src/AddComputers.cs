@@ -241,7 +241,7 @@ namespace Computers
         #region btnAdd event methods
         private bool TextValidAsComputerIp(string text)
         {
-            if (GetItemType() == ItemType.Computer)
+            if (GetItemType(text) == ItemType.Computer)
             {
                 string ipbase = "";
                 int lastByte = 0;
@@ -255,7 +255,7 @@ namespace Computers
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            if (GetItemType() == ItemType.Computer)
+            if (GetItemType(edComputer.Text) == ItemType.Computer)
             {
                 string ipbase = "";
                 int lastByte = 0;
@@ -276,7 +276,7 @@ namespace Computers
                 else
                     MsgBox.Show(Properties.Resources.AddComputersInvalidIPComputer, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            else if (GetItemType() == ItemType.IPRange)
+            else if (GetItemType(edComputer.Text) == ItemType.IPRange)
             {
                 // Validate IP Range
                 if (!strIpBase1.Equals(strIpBase2))
@@ -309,9 +309,13 @@ namespace Computers
         {
             // Keys are lowercase so duplicates are caught regardless of case, while the value
             // keeps the casing shown to the user. Unlike AddComputer, this does not touch the list
-            // view. OnLoadComputersFinished resizes it on the UI thread.
-            if (computersList.ContainsKey(computerName.ToLower())) return;
-            computersList.Add(computerName.ToLower(), computerName);
+            // view. OnLoadComputersFinished resizes it on the UI thread. The lock keeps the list
+            // whole for the UI thread, which paints and removes rows meanwhile.
+            lock (computersList)
+            {
+                if (computersList.ContainsKey(computerName.ToLower())) return;
+                computersList.Add(computerName.ToLower(), computerName);
+            }
         }
 
         private void AddComputer(string computerName)
@@ -341,12 +345,12 @@ namespace Computers
             InteropUtils.CreateHoverSelectionForListView(lvComputers);
         }
 
-        private ItemType GetItemType()
+        private ItemType GetItemType(string text)
         {
-            if (edComputer.Text.IndexOf("-") >= 0)
+            if (text.IndexOf("-") >= 0)
             {
-                string text1 = edComputer.Text.Substring(0, edComputer.Text.IndexOf("-"));
-                string text2 = edComputer.Text.Substring(edComputer.Text.IndexOf("-") + 1);
+                string text1 = text.Substring(0, text.IndexOf("-"));
+                string text2 = text.Substring(text.IndexOf("-") + 1);
                 strIpBase1 = "";
                 lastByte1 = 0;
                 strIpBase2 = "";
@@ -414,8 +418,7 @@ namespace Computers
             string oct1 = strIp.Substring(i, nexti-i);
             if (oct1.Trim() == "" || !IsNumber(oct1))
             {
-                if (logError)
-                    return false;
+                return false;
             }
             // Octet 2 (must be between 0-255)
             i = nexti + 1;
@@ -432,6 +435,7 @@ namespace Computers
             // Octet 4 (must be between 1-254, unique)
             string oct4 = strIp.Substring(nexti + 1);
             if (oct4.Trim() == "" || !IsNumber(oct4)) return false;
+            if (oct1.Length > 3 || oct2.Length > 3 || oct3.Length > 3 || oct4.Length > 3) return false;
             if (Convert.ToInt16(oct1) < 1 || Convert.ToInt16(oct1) > 254) return false;
             if (Convert.ToInt16(oct2) < 0 || Convert.ToInt16(oct2) > 255) return false;
             if (Convert.ToInt16(oct3) < 0 || Convert.ToInt16(oct3) > 255) return false;
@@ -449,12 +453,15 @@ namespace Computers
         /// </summary>
         private string GetSortedComputer(int index)
         {
-            if (computersList.Keys.Count <= index)
-                return "";
-            if (sortedAscending)
-                return computersList[computersList.Keys[index]];
-            else
-                return computersList[computersList.Keys[computersList.Keys.Count - index - 1]];
+            lock (computersList)
+            {
+                if (computersList.Keys.Count <= index)
+                    return "";
+                if (sortedAscending)
+                    return computersList[computersList.Keys[index]];
+                else
+                    return computersList[computersList.Keys[computersList.Keys.Count - index - 1]];
+            }
         }
         private void lvComputers_QueryItemText(int item, int subItem, out string text)
         {
@@ -477,8 +484,11 @@ namespace Computers
             List<string> computersToRemove = new List<string>();
             for (int i = 0; i < lvComputers.SelectedIndices.Count; i++)
                 computersToRemove.Add(GetSortedComputer(lvComputers.SelectedIndices[i]));
-            for (int i = 0; i < computersToRemove.Count; i++)
-                computersList.Remove(computersToRemove[i].ToLower());
+            lock (computersList)
+            {
+                for (int i = 0; i < computersToRemove.Count; i++)
+                    computersList.Remove(computersToRemove[i].ToLower());
+            }
             lvComputers.VirtualListSize = computersList.Count;
             lvComputers.Refresh();
             InteropUtils.CreateHoverSelectionForListView(lvComputers);
@@ -829,24 +839,34 @@ namespace Computers
 
         /// <summary>
         /// Runs on the worker thread. Blank lines and lines failing validation are skipped without
-        /// notice, and names already listed are ignored case-insensitively.
+        /// notice, and names already listed are ignored case-insensitively. A file that cannot be
+        /// read ends the import with the unknown format message.
         /// </summary>
         private void LoadComputersFromFile()
         {
-            // Read the file line by line.
-            System.IO.StreamReader  file = new System.IO.StreamReader(SafeFileName);
+            System.IO.StreamReader file = null;
             failedToImport = false;
             LoadComputersFinished loadComputersFinished = null;
             String line;
-            while ((line = file.ReadLine()) != null)
+            try
             {
-                if (line.Trim() != "" && TextValidAsComputerIp(line))
+                // Read the file line by line.
+                file = new System.IO.StreamReader(SafeFileName);
+                while ((line = file.ReadLine()) != null)
                 {
-                    if (!computersList.ContainsKey(line.ToLower()))
-                        AddComputerFromThread(line.Trim());
+                    if (line.Trim() != "" && TextValidAsComputerIp(line))
+                    {
+                        if (!computersList.ContainsKey(line.ToLower()))
+                            AddComputerFromThread(line.Trim());
+                    }
                 }
             }
-            file.Close();
+            catch (Exception)
+            {
+                failedToImport = true;
+            }
+            if (file != null)
+                file.Close();
             loadComputersFinished = new LoadComputersFinished(OnLoadComputersFinished);
             // The list view is resized only here, on the UI thread, after the whole file has been
             // read.

@@ -117,6 +117,7 @@ namespace Computers
         /// </summary>
         private void LoadData()
         {
+            ESECCrmi.Policies policies = null;
             try
             {
                 #region REFACTOR AUTOPROTECT SETTINGS
@@ -297,7 +298,7 @@ namespace Computers
                 ToggleProtectDefaultPolicy(checkBoxProtect.Checked);
 
                 String defaultPolicy = autoProtectSettings.GetProperty("DefaultPolicy");
-                ESECCrmi.Policies policies = new ESECCrmi.Policies();
+                policies = new ESECCrmi.Policies();
 
                 policies.Begin();
 
@@ -378,17 +379,25 @@ namespace Computers
             }
             catch (System.Exception ex)
             {
-                // Any exception is only logged. Controls after the failing step keep their
-                // designer or default values.
+                // Any exception is logged and the sessions begun here are cancelled. Controls
+                // after the failing step keep their designer or default values.
                 GfiLogging.GFILog.LogError("Error loading data: {0}", ex.Message);
+                if (policies != null)
+                {
+                    policies.Cancel();
+                }
+                if (!workInMemory)
+                {
+                    autoProtectSettings.Cancel();
+                }
             }
         }
 
         /// <summary>
         /// Writes the control state back. Keys for sections that are off or not chosen keep their
-        /// stored values.
+        /// stored values. Returns false when saving failed; nothing is committed then.
         /// </summary>
-        private void SaveData()
+        private bool SaveData()
         {
             try
             {
@@ -515,7 +524,7 @@ namespace Computers
                 ESECCrmi.Policies policies = new ESECCrmi.Policies();
                 policies.Begin();
 
-                String newGuid = policies.PolicyNameExists(comboBoxDefaultPolicy.SelectedItem.ToString());
+                String newGuid = policies.PolicyNameExists(comboBoxDefaultPolicy.Text);
                 // An empty result leaves the stored DefaultPolicy unchanged.
                 if (newGuid != "")
                 {
@@ -571,7 +580,13 @@ namespace Computers
             catch (System.Exception ex)
             {
                 GfiLogging.GFILog.LogError("Error saving data: {0}", ex.Message);
+                if (!workInMemory)
+                {
+                    autoProtectSettings.Cancel();
+                }
+                return false;
             }
+            return true;
         }
 
         /// <summary>
@@ -580,13 +595,10 @@ namespace Computers
         /// </summary>
         private bool ValidateData()
         {
-            // With discovery disabled every check is skipped, including the domain list and the
-            // logon credentials.
-            if (!checkBoxAutoDiscoveryEnabled.Checked)
-            {
-                return true;
-            }
-            if (radioButtonHourly.Checked)
+            // With discovery disabled the schedule and domain checks are skipped. The logon
+            // credentials are checked either way, since SaveData writes them either way.
+            bool discoveryEnabled = checkBoxAutoDiscoveryEnabled.Checked;
+            if (discoveryEnabled && radioButtonHourly.Checked)
             {
                 int i = 0;
                 if (!Int32.TryParse(textBoxHours.Text.Trim(), out i) || i < 1)
@@ -596,7 +608,7 @@ namespace Computers
                     return false;
                 }
             }
-            if (radioButtonDaily.Checked)
+            if (discoveryEnabled && radioButtonDaily.Checked)
             {
                 int i = 0;
                 if (!Int32.TryParse(textBoxDays.Text.Trim(), out i) || i < 1)
@@ -606,7 +618,7 @@ namespace Computers
                     return false;
                 }
             }
-            if (radioButtonWeekly.Checked)
+            if (discoveryEnabled && radioButtonWeekly.Checked)
             {
                 int i = 0;
                 if (!Int32.TryParse(textBoxWeeks.Text.Trim(), out i) || i < 1)
@@ -628,7 +640,7 @@ namespace Computers
                     return false;
                 }
             }
-            if (radioButtonMonthly.Checked)
+            if (discoveryEnabled && radioButtonMonthly.Checked)
             {
                 int i = 0;
                 if (radioButtonMonthDay.Checked)
@@ -663,7 +675,7 @@ namespace Computers
 
                 }
             }
-            if (radioButtonFollowingDomains.Checked)
+            if (discoveryEnabled && radioButtonFollowingDomains.Checked)
             {
                 if (listViewDomains.Items.Count == 0)
                 {
@@ -911,17 +923,17 @@ namespace Computers
         private void btnApply_Click(object sender, EventArgs e)
         {
             // Apply is disabled before saving, so a following OK only validates instead of saving
-            // again.
+            // again. A failed apply saved nothing, so Apply is enabled again.
             this.btnApply.Enabled = false;
-            this.ApplyChanges();
+            if (!this.ApplyChanges())
+                this.btnApply.Enabled = true;
         }
 
         private bool ApplyChanges()
         {
             if (this.ValidateData())
             {
-                this.SaveData();
-                return true;
+                return this.SaveData();
             }
 
             return false;

@@ -192,11 +192,12 @@ namespace Computers
 			e.DrawFocusRectangle();
 			e.Graphics.DrawImage(ilIcons.Images[0], e.Bounds.Left, e.Bounds.Top);
 			
-			e.Graphics.DrawString(cbProtection.Items[e.Index].ToString(),
-				cbProtection.Font, new System.Drawing.SolidBrush(e.ForeColor),
-				new System.Drawing.RectangleF(
-				e.Bounds.Left + ilIcons.ImageSize.Width + 1, e.Bounds.Top + 1,
-				e.Bounds.Width, e.Bounds.Height));
+			using (System.Drawing.SolidBrush textBrush = new System.Drawing.SolidBrush(e.ForeColor))
+				e.Graphics.DrawString(cbProtection.Items[e.Index].ToString(),
+					cbProtection.Font, textBrush,
+					new System.Drawing.RectangleF(
+					e.Bounds.Left + ilIcons.ImageSize.Width + 1, e.Bounds.Top + 1,
+					e.Bounds.Width, e.Bounds.Height));
 		}
 
 		/// <summary>

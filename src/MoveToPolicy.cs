@@ -244,7 +244,8 @@ namespace Computers
       e.DrawBackground();
       e.DrawFocusRectangle();
       e.Graphics.DrawImage(ilIcons.Images[0], e.Bounds.Left, e.Bounds.Top);
-      e.Graphics.DrawString(cbProtection.Items[e.Index].ToString(), cbProtection.Font, new SolidBrush(e.ForeColor), new RectangleF(e.Bounds.Left + ilIcons.ImageSize.Width + 1, e.Bounds.Top + 1, e.Bounds.Width, e.Bounds.Height));
+      using (SolidBrush textBrush = new SolidBrush(e.ForeColor))
+        e.Graphics.DrawString(cbProtection.Items[e.Index].ToString(), cbProtection.Font, textBrush, new RectangleF(e.Bounds.Left + ilIcons.ImageSize.Width + 1, e.Bounds.Top + 1, e.Bounds.Width, e.Bounds.Height));
 
       return;
     }

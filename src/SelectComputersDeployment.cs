@@ -76,7 +76,9 @@ namespace Computers
 
             if (selectedPolicy == "")
             {
-                bool bResult = policies.MoveFirstPolicy();
+                // With no policies the loop still runs once, for the computers without one.
+                bool bResult = true;
+                noGroup = (policies.MoveFirstPolicy() == false);
 
                 while (bResult == true)
                 {

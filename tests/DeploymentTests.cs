@@ -136,6 +136,26 @@ namespace Tests
                 Assert.Equal(new[] { "Select at least one computer." }, messages);
                 Assert.Equal(new[] { "{C3}", "{C4}", "{C6}" }, selection.SelectedComputerGuids);
             }
+            // With no policy at all, the computers without one are still listed.
+            using (TestConsole console = new TestConsole("Computers.xml", Pending, "Policies.xml", "<Policies/>").Open())
+            {
+                List<string> messages = Ui.AnswerMessages();
+                SelectComputersDeployment selection = new SelectComputersDeployment();
+                selection.ComputersObj = console.Page.CrmiComputers;
+                selection.SelectedPolicy = "";
+                string[] tree = null;
+                Ui.OnForm<SelectComputersDeployment>(dialog =>
+                {
+                    tree = Ui.Field<TreeView>(dialog, "tvComputers").Nodes.Cast<TreeNode>().Select(p => p.Text + ":" + p.Nodes[0].Text).ToArray();
+                    Ui.Field<Button>(dialog, "btnOk").PerformClick();
+                    if (dialog.Visible)
+                        dialog.Close();
+                });
+                Assert.Equal(DialogResult.OK, selection.ShowDialog());
+                Assert.Equal(new[] { "(None):PC-GONE" }, tree);
+                Assert.Empty(messages);
+                Assert.Equal(new[] { "{C6}" }, selection.SelectedComputerGuids);
+            }
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -168,11 +169,39 @@ namespace Tests
                     Check(dialog, "checkBoxAutoDiscoveryEnabled", false);
                     press();
                 });
-                Assert.Equal(new[] { true, true, true, true, false }, open);
+                Assert.Equal(new[] { true, true, true, true, true }, open);
                 Assert.True(hoursFocused);
                 Assert.Equal(new[] { "Enter a whole number of 1 or more.", "Select at least one day of the week.", "Add at least one domain.",
                     "The agent will be deployed to every computer that auto discovery finds, without asking. Continue?",
-                    "The user name \" \" is not valid.", "The user name \"a@b\" is not valid." }, messages);
+                    "The user name \" \" is not valid.", "The user name \"a@b\" is not valid.", "The user name \"a@b\" is not valid." }, messages);
+            }
+        }
+
+        [Fact]
+        public void SettingsAreSavedWithoutAnyPolicyAndAFailedSaveKeepsTheDialogOpen()
+        {
+            using (TestConsole console = new TestConsole("Policies.xml", "<Policies/>").Open())
+            {
+                Settings(console, dialog =>
+                {
+                    Check(dialog, "checkBoxAutoDiscoveryEnabled");
+                    Control<Button>(dialog, "btnOk").PerformClick();
+                });
+                Assert.Equal("1", new ESECCrmi.Settings.AutoProtectSettings().GetProperty("AutoDiscovery"));
+
+                string file = Path.Combine(console.DataDir, "AutoProtect.xml");
+                bool open = false;
+                Settings(console, dialog =>
+                {
+                    Check(dialog, "checkBoxAutoDiscoveryEnabled", false);
+                    // The stored file is damaged while the dialog is open, so it cannot be saved.
+                    File.WriteAllText(file, "<AutoProtect");
+                    Control<Button>(dialog, "btnOk").PerformClick();
+                    Ui.Pump();
+                    open = dialog.DialogResult == DialogResult.None;
+                });
+                Assert.True(open);
+                Assert.Equal("<AutoProtect", File.ReadAllText(file));
             }
         }
 

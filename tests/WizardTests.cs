@@ -109,12 +109,13 @@ namespace Tests
                 string[] listed = null;
                 Wizard(console, wizard =>
                 {
-                    foreach (string entry in new[] { "12345", "a.b.c", "my pc", "pc#1", ".corp", "pc.", "10.0.0.300", "10.0.0.5-10.0.1.9", "10.0.0.9-10.0.0.5" })
+                    foreach (string entry in new[] { "12345", "a.b.c", "my pc", "pc#1", ".corp", "pc.", "10.0.0.300", "10.0.0.99999", "a.0.0.1-10.0.0.5",
+                        "10.0.0.5-10.0.1.9", "10.0.0.9-10.0.0.5" })
                         Add(wizard, entry);
                     listed = Listed(wizard);
                 });
                 Assert.Empty(listed);
-                Assert.Equal(Enumerable.Repeat(Invalid, 7).Concat(new[] { InvalidRange, InvalidRange }), messages);
+                Assert.Equal(Enumerable.Repeat(Invalid, 9).Concat(new[] { InvalidRange, InvalidRange }), messages);
             }
         }
 
@@ -124,7 +125,7 @@ namespace Tests
             using (TestConsole console = new TestConsole().Open())
             {
                 string file = Path.Combine(console.DataDir, "computers.txt");
-                File.WriteAllLines(file, new[] { "PC-A", "", "bad name", "10.0.0.1", "pc-a", "PC-C" });
+                File.WriteAllLines(file, new[] { "PC-A", "", "bad name", "10.0.0.1", "10.0.0.99999", "pc-a", "PC-C" });
                 bool disabled = false;
                 string[] listed = null;
                 Wizard(console, wizard =>
@@ -135,6 +136,8 @@ namespace Tests
                         Ui.Field<ComboBox>(open, "fileNameComboBox").Text = file;
                         Ui.Field<Button>(open, "openSaveButton").PerformClick();
                     }, dialog => dialog.GetType().Name == "DialogForm");
+                    // Each line is judged by itself, not by the range left in the text box.
+                    Ui.Field<TextBox>(wizard, "edComputer").Text = "10.0.0.7-10.0.0.9";
                     Ui.Field<Button>(wizard, "btnImport").PerformClick();
                     disabled = !Ui.Field<Button>(wizard, "btnSelect").Enabled && !Ui.Field<Button>(wizard, "btnImport").Enabled;
                     Ui.WaitFor(() => wizard.ThreadIsWorking != "true");
