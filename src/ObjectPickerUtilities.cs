@@ -142,7 +142,8 @@ namespace Computers
                         fullPath = fullPath.Substring(0, fullPath.LastIndexOf('/'));
                     if (fullPath.StartsWith("GC:", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (fullPath.LastIndexOf(':') != -1)
+                        // A colon past the scheme's starts a port, e.g. GC://dc1.corp.local:3268.
+                        if (fullPath.LastIndexOf(':') > 2)
                             fullPath = fullPath.Substring(0, fullPath.LastIndexOf(':'));
                     }
                     else if (fullPath.LastIndexOf(':') != -1)
@@ -204,6 +205,7 @@ namespace Computers
             catch (Exception ex)
             {
                 GFILog.LogError("Exception caught: {0}", ex.Message);
+                usersAndGroups = null;
             }
 
             GFILog.LogInfo("ObjectPickerUtilities.ProcessSelections<<");
@@ -255,7 +257,8 @@ namespace Computers
         }
 
         /// <summary>
-        /// Returns null when the picker gives no results or throws ExceptionObjectPicker.
+        /// Returns null when the picker gives no results, a selection cannot be read, or the
+        /// picker throws ExceptionObjectPicker.
         /// E_INVALIDARG is returned without logging; other exception types propagate to the caller.
         /// </summary>
         public UserGroupData[] BrowseForUsers(IntPtr parentHandle)
@@ -485,8 +488,8 @@ namespace Computers
 
                     for (int i = 0; i < count; i++)
                     {
+                        // The strings lie in the same global block and go with the medium.
                         DsObjectPickerWrapper.DS_SELECTION selection = (DsObjectPickerWrapper.DS_SELECTION)Marshal.PtrToStructure(start, typeof(DsObjectPickerWrapper.DS_SELECTION));
-                        Marshal.DestroyStructure(start, typeof(DsObjectPickerWrapper.DS_SELECTION));
                         start += Marshal.SizeOf(typeof(DsObjectPickerWrapper.DS_SELECTION));
 
                         computers[i] = new ComputerData();
@@ -496,7 +499,9 @@ namespace Computers
             }
             finally
             {
-                DsObjectPickerWrapper.PInvoke.GlobalUnlock(globalMem); //Must be explicitly freed by the caller using GlobalUnlock.
+                DsObjectPickerWrapper.PInvoke.GlobalUnlock(globalMem);
+                // The caller of GetData owns the medium and releases it, which frees the block.
+                DsObjectPickerWrapper.PInvoke.ReleaseStgMedium(ref stgMedium);
             }
 
             GFILog.LogInfo("ObjectPickerUtilities.ProcessSelections<<");

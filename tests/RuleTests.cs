@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using AlreLix.Net.DsObjectPickerWrapper;
 using Computers;
+using ObjectPickerHelper;
 using Xunit;
 
 namespace Tests
@@ -44,6 +48,30 @@ namespace Tests
             Assert.True(lists.ContainsKey(""));
             Assert.Equal(2, lists[""]);
             Assert.Throws<KeyNotFoundException>(() => lists["{G1}"]);
+        }
+
+        [Fact]
+        public void PickerSelectionsGiveTheirNamesAndTheDomainOfTheirPath()
+        {
+            AlreLix.Net.DsObjectPickerWrapper.IDataObject picked;
+            Ui.OnForm<Form>(dialog =>
+            {
+                Ui.Find<TextBox>(dialog, t => true).Text = "PC-1;PC-2";
+                Ui.Find<Button>(dialog, b => b.Text == "OK").PerformClick();
+            }, dialog => dialog.Text == "Select computers");
+            new DSObjectPicker().InvokeDialog(IntPtr.Zero, out picked);
+            ADObject[] computers = (ADObject[])Ui.Call(new ObjectPickerWrapper(), "ProcessSelections", picked);
+            Assert.Equal(new[] { "PC-1 computer", "PC-2 computer" }, computers.Select(c => c.Name + " " + c.ClassName));
+
+            // A global catalog path names the domain, after the scheme and before any port.
+            List<ObjectData> users = new List<ObjectData>
+            {
+                new ObjectData { AdsPath = "GC://corp.local/CN=Ann,CN=Users,DC=corp,DC=local", ClassName = "user", SAMName = "ann", Name = "Ann", SID = "S-1-5-21-1" },
+                new ObjectData { AdsPath = "GC://dc1.corp.local:3268/CN=Ops,DC=corp,DC=local", ClassName = "group", SAMName = "ops", Name = "Ops", SID = "S-1-5-21-2" }
+            };
+            object utilities = Activator.CreateInstance(typeof(ComputersPlugIn).Assembly.GetType("Computers.ObjectPickerUtilities"));
+            UserGroupData[] read = (UserGroupData[])Ui.Call(utilities, "ProcessUserSelections", users);
+            Assert.Equal(new[] { "corp.local\\ann S-1-5-21-1", "dc1.corp.local\\ops S-1-5-21-2" }, read.Select(u => u.UserName + " " + u.Sid));
         }
     }
 }

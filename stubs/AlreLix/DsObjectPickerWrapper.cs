@@ -174,6 +174,15 @@ namespace AlreLix.Net.DsObjectPickerWrapper
         {
             return true;
         }
+
+        /// <summary>
+        /// Stands in for ole32's ReleaseStgMedium: a global block with no release object is freed.
+        /// </summary>
+        public static void ReleaseStgMedium(ref STGMEDIUM pmedium)
+        {
+            if (pmedium.tymed == (uint)TYMED.TYMED_HGLOBAL && pmedium.pUnkForRelease == null)
+                Marshal.FreeHGlobal(pmedium.hGlobal);
+        }
     }
 
     /// <summary>
@@ -222,7 +231,8 @@ namespace AlreLix.Net.DsObjectPickerWrapper
 
         /// <summary>
         /// The DS selection list: the item count and the fetched-attribute count (two 32-bit
-        /// values), then one DS_SELECTION per item, its strings allocated as the marshaller does.
+        /// values), then one DS_SELECTION per item, then the strings they point to, all in one
+        /// global block that the receiver releases with the medium.
         /// </summary>
         private class SelectionList : IDataObject
         {
@@ -236,17 +246,30 @@ namespace AlreLix.Net.DsObjectPickerWrapper
             public uint GetData(ref FORMATETC pFormatEtc, ref STGMEDIUM pMedium)
             {
                 int size = Marshal.SizeOf(typeof(DS_SELECTION));
-                IntPtr list = Marshal.AllocHGlobal(8 + size * names.Length);
-                Marshal.WriteInt32(list, names.Length);
-                Marshal.WriteInt32(list, 4, 0);
+                string[] pointers = { "pwzName", "pwzADsPath", "pwzClass", "pwzUPN" };
+                string[][] texts = new string[names.Length][];
+                int total = 8 + size * names.Length;
                 for (int i = 0; i < names.Length; i++)
                 {
-                    DS_SELECTION selection = new DS_SELECTION();
-                    selection.pwzName = names[i].Trim();
-                    selection.pwzADsPath = "WinNT://" + selection.pwzName;
-                    selection.pwzClass = "computer";
-                    selection.pwzUPN = "";
-                    Marshal.StructureToPtr(selection, list + 8 + i * size, false);
+                    texts[i] = new string[] { names[i].Trim(), "WinNT://" + names[i].Trim(), "computer", "" };
+                    foreach (string text in texts[i])
+                        total += (text.Length + 1) * 2;
+                }
+                IntPtr list = Marshal.AllocHGlobal(total);
+                Marshal.WriteInt32(list, names.Length);
+                Marshal.WriteInt32(list, 4, 0);
+                IntPtr next = list + 8 + size * names.Length;
+                for (int i = 0; i < names.Length; i++)
+                {
+                    IntPtr selection = list + 8 + i * size;
+                    Marshal.StructureToPtr(new DS_SELECTION(), selection, false);
+                    for (int f = 0; f < pointers.Length; f++)
+                    {
+                        char[] chars = (texts[i][f] + "\0").ToCharArray();
+                        Marshal.Copy(chars, 0, next, chars.Length);
+                        Marshal.WriteIntPtr(selection, (int)Marshal.OffsetOf(typeof(DS_SELECTION), pointers[f]), next);
+                        next += chars.Length * 2;
+                    }
                 }
                 pMedium.tymed = (uint)TYMED.TYMED_HGLOBAL;
                 pMedium.hGlobal = list;

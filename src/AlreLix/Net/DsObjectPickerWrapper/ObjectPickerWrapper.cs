@@ -42,14 +42,14 @@ namespace AlreLix.Net.DsObjectPickerWrapper
                 {
                     aObject = new ADObject[m_iItems];
 
-                    elem = (IntPtr)((int)elem + (Marshal.SizeOf(typeof(uint)) * 2));
+                    elem += Marshal.SizeOf(typeof(uint)) * 2;
 
                     for (int i = 0; i < m_iItems; i++)
                     {
 
+                        // The strings lie in the same global block and go with the medium.
                         DS_SELECTION temp = (DS_SELECTION)System.Runtime.InteropServices.Marshal.PtrToStructure(elem, typeof(DS_SELECTION));
-                        Marshal.DestroyStructure(elem, typeof(DS_SELECTION));
-                        elem = (IntPtr)((int)elem + Marshal.SizeOf(typeof(DS_SELECTION)));
+                        elem += Marshal.SizeOf(typeof(DS_SELECTION));
                         aObject[i] = new ADObject();
                         aObject[i].Name = temp.pwzName;
                         aObject[i].UPN = temp.pwzADsPath;
@@ -60,6 +60,7 @@ namespace AlreLix.Net.DsObjectPickerWrapper
             finally
             {
                 PInvoke.GlobalUnlock(pDsSL);
+                PInvoke.ReleaseStgMedium(ref stm);
             }
 
             return aObject;
