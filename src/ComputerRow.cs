@@ -77,7 +77,7 @@ namespace Computers
       // This column always shows slot 4 and ignores the map.
       if (computerColumn == ComputersColumn.SheduledFor)
       {
-        return fields[4].ToString();
+        return fields[4] == null ? "" : fields[4].ToString();
       }
       else
       {

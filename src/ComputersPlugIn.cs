@@ -46,6 +46,9 @@ namespace Computers
 
         private const int SERVICE_QUERY_CONFIG = 0x0001;
 
+        [DllImport("advapi32.dll", SetLastError = true)]
+        public static extern bool CloseServiceHandle(IntPtr hSCObject);
+
         private string serviceLogonUser;
 
         [StructLayout(LayoutKind.Sequential)]
@@ -411,6 +414,10 @@ namespace Computers
                 RefreshComputersNeeded = true;
 
 
+                // Set before the start, so a reload or stop that comes before the thread runs
+                // already sees it running.
+                this.computersThreadIsRunning = true;
+
                 // We have a number of Sql operations that may take time
                 GFILog.LogInfo( "Starting thread...");
                 Thread theThread = new Thread(new ThreadStart(ReloadComputersInThread));
@@ -487,7 +494,6 @@ namespace Computers
 
             #region Init Lst
 
-            this.computersThreadIsRunning = true;
             DateTime startTime = DateTime.Now;
 
             // Every request that sets RefreshComputersNeeded while this thread runs makes the loop
@@ -710,9 +716,10 @@ namespace Computers
                 this.computers = this.CrmiComputers;
 
             lvComputers.SuspendLayout();
-            // ReorderComputersForColumn flips the direction when the column is unchanged and the
-            // list has not changed. The direction is saved and restored, so a reload keeps the
-            // user's sort order.
+            // The worker's keys are strings, so the new list always has its typed keys rebuilt.
+            // That resets the direction to ascending; it is saved and restored, so a reload keeps
+            // the user's sort order.
+            this.computersListChanged = true;
             bool bSorted = this.computersSortedAscending;
             ReorderComputersForColumn((int)selectedComputersColumn);
             this.computersSortedAscending = bSorted;
@@ -1588,6 +1595,9 @@ namespace Computers
                     this.policiesLogging.AddLog(string.Format(Computers.Properties.Resources.ActionLogRemoveComputerPolicy, cr.ComputerName));
                 }
                 ESECCrmi.Computer compRow = computers.GetComputerByGuid(cr.Guid);
+                // A computer that another page removed meanwhile has nothing left to delete.
+                if (compRow == null)
+                    continue;
                 // Deletion rules. When "without uninstall" is chosen, or the computer has no
                 // policy and nothing pending, the record is removed at once. A computer not
                 // pending is marked for uninstall (type 1). A computer still pending install (type
@@ -1662,6 +1672,8 @@ namespace Computers
             if (MsgBox.Show( Computers.Properties.Resources.ComputerDeleteConfirmation ,
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
+                // Declined, so the "without uninstall" mode does not carry over to the next delete.
+                this.deleteWithoutUninstall = false;
                 return false;
             }
 
@@ -2051,7 +2063,8 @@ namespace Computers
                                     theThread.Start();
                                     this.Framework.BroadcastRequest(this.ID, "MonitorComputersRefresh");
                                     GFILog.LogInfo("ReloadComputers");
-                                    this.ReloadComputers();
+                                    // This runs on the discovery thread; the reload sets controls.
+                                    this.Invoke(new DelegateFromThread(this.ReloadComputers));
                                 }
                                 else
                                 {
@@ -2214,8 +2227,13 @@ namespace Computers
         private bool PolicyIsUpdateRequired()
         {
             // The check runs on a worker thread and is joined synchronously. Its completion is
-            // delivered by Invoke onto the UI thread, so if this runs on the UI thread, the Join
-            // waits on work that needs the UI thread.
+            // delivered by Invoke onto the UI thread, so on the UI thread the check runs here
+            // instead: a Join there would wait on work that needs the UI thread.
+            if (!this.InvokeRequired)
+            {
+                CheckDeploymentIsRequiredInThread();
+                return showUpdateBar;
+            }
             Thread theThread = new Thread(new ThreadStart(this.CheckDeploymentIsRequiredInThread));
             theThread.Start();
             theThread.IsBackground = true;
@@ -2631,16 +2649,19 @@ namespace Computers
         private void lvMessages_QueryItemText(int item, int subItem, out string text)
         {
             text = "";
-            switch (subItem)
+            lock (computerActivities)
             {
-                case 0:
-                    text = (DateTime.FromOADate(computerActivities[item].ActivityDate)).ToString();
-                    break;
-                case 1:
-                    text = computerActivities[item].ActivityMessage;
-                    break;
-                default:
-                    break;
+                switch (subItem)
+                {
+                    case 0:
+                        text = (DateTime.FromOADate(computerActivities[item].ActivityDate)).ToString();
+                        break;
+                    case 1:
+                        text = computerActivities[item].ActivityMessage;
+                        break;
+                    default:
+                        break;
+                }
             }
         }
 
@@ -2660,7 +2681,10 @@ namespace Computers
 
         private void clearAllMessagesToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            computerActivities.Clear();
+            lock (computerActivities)
+            {
+                computerActivities.Clear();
+            }
             crmiActivities.Begin();
             crmiActivities.DeleteAllEntries();
             crmiActivities.Commit();
@@ -2697,7 +2721,10 @@ namespace Computers
             {
                 // Entries come back oldest first and are inserted at position 0, so the list shows
                 // the newest first, the same order that AddComputerMessageAndRefresh keeps.
-                computerActivities.Insert(0, cae);
+                lock (computerActivities)
+                {
+                    computerActivities.Insert(0, cae);
+                }
                 cae = crmiActivities.GetNextActivity();
             }
             crmiActivities.Commit();
@@ -2766,8 +2793,11 @@ namespace Computers
             cae.ActivityDate = DateTime.Now.ToOADate();
 
             // The entry is added to the in-memory list only. Callers that want it kept insert it
-            // into crmiActivities themselves.
-            computerActivities.Insert(0, cae);
+            // into crmiActivities themselves. The lock keeps the list whole for the UI thread.
+            lock (computerActivities)
+            {
+                computerActivities.Insert(0, cae);
+            }
 
             // Pass false when the caller is already on the UI thread and refreshes afterwards, or
             // when it batches several messages. True marshals a refresh through Invoke.
@@ -2872,6 +2902,8 @@ namespace Computers
             // including when the data needs more room (dwBytesNeeded), an empty user name is
             // returned.
             bool res = QueryServiceConfig(svc_handle, buf, 4096, out dwBytesNeeded);
+            CloseServiceHandle(svc_handle);
+            CloseServiceHandle(sc_handle);
             if (!res)
             {
                 Marshal.FreeHGlobal(buf);

@@ -170,7 +170,7 @@ namespace Tests
         {
             using (TestConsole console = new TestConsole().Open())
             {
-                List<string> messages = Ui.AnswerMessages(DialogResult.Yes, DialogResult.Yes);
+                List<string> messages = Ui.AnswerMessages(DialogResult.Yes, DialogResult.Yes, DialogResult.No, DialogResult.Yes, DialogResult.Yes);
                 console.Select("PC-NOPOLICY", "PC-UPTODATE", "PC-INSTALL");
                 console.Call("deleteComputersMenuItem_Click", null, null);
                 Assert.False(console.Field<Control>("actionsNavigationPanel1").Enabled);
@@ -188,7 +188,7 @@ namespace Tests
                 console.Call("deleteComputersWithoutUninstallMenuItem_Click", null, null);
                 console.WaitIdle();
                 Assert.Null(console.Stored("PC-UPDATE"));
-                Assert.Equal(new[] { "Remove the selected computers?", "Remove the selected computers?" }, messages);
+                Assert.Equal(new[] { "Remove the selected computers?", "Remove the selected computers?" }, messages.Take(2));
                 ListView activity = console.Field<ListView>("lvMessages");
                 string[] texts = Enumerable.Range(0, activity.VirtualListSize).Select(i => activity.Items[i].SubItems[1].Text).ToArray();
                 Assert.Equal("Computer PC-UPDATE was removed.", texts[0]);
@@ -197,6 +197,25 @@ namespace Tests
                 Assert.Contains("policy=\"{P1}\"", log);
                 Assert.Contains("Computer PC-UPTODATE was removed from the policy.", log);
                 Assert.Contains("Computer PC-UPDATE was removed from the policy.", log);
+
+                // Declining a removal without uninstall leaves the next removal uninstalling.
+                console.Select("PC-UPTODATE");
+                console.Call("deleteComputersWithoutUninstallMenuItem_Click", null, null);
+                console.Select("PC-UPTODATE");
+                console.Call("deleteComputersMenuItem_Click", null, null);
+                console.WaitIdle();
+                Assert.Equal(1, console.Stored("PC-UPTODATE").DeploymentType);
+
+                // A computer that another page removed meanwhile: the removal still finishes.
+                console.Select("PC-UPTODATE");
+                ESECCrmi.Computers elsewhere = new ESECCrmi.Computers();
+                elsewhere.RemoveComputer("{C1}");
+                elsewhere.Commit();
+                console.Call("deleteComputersMenuItem_Click", null, null);
+                console.WaitIdle();
+                Assert.True(console.Field<Control>("actionsNavigationPanel1").Enabled);
+                Assert.DoesNotContain(console.Rows(), r => r.StartsWith("PC-UPTODATE|"));
+                Assert.Equal(5, messages.Count);
             }
         }
     }

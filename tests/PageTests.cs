@@ -67,6 +67,15 @@ namespace Tests
                 console.Call("lvComputers_ColumnClick", null, new ColumnClickEventArgs(6));
                 Assert.Equal("PC-SCHEDULED", names().First());
             }
+            // The page opens sorted by last update: another group keeps the order by date, not
+            // by the text of the number.
+            string computers = "<Computers><Computer ComputerName='PC-NEW' ComputerGuid='{A}' GroupGuid='{G1}' LastDeployment='46000.5'/>" +
+                "<Computer ComputerName='PC-OLD' ComputerGuid='{B}' GroupGuid='{G1}' LastDeployment='9.5'/></Computers>";
+            using (TestConsole console = new TestConsole("Computers.xml", computers).Open())
+            {
+                console.SelectGroup("Office");
+                Assert.Equal(new[] { "PC-OLD", "PC-NEW" }, console.Rows().Select(r => r.Split('|')[0]));
+            }
         }
     }
 }

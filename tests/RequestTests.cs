@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Computers;
 using Xunit;
@@ -82,7 +83,16 @@ namespace Tests
         public void IsUpdateRequiredAnswersWhetherTheBannerIsNeeded()
         {
             using (TestConsole console = new TestConsole().Open())
+            {
                 Assert.Equal("IsUpdateRequired: True", console.Request("IsUpdateRequired"));
+                // Another page asks from the UI thread; should that hang, the run ends failing.
+                bool answered = false;
+                Thread watchdog = new Thread(() => { Thread.Sleep(15000); if (!answered) Environment.FailFast("IsUpdateRequired hangs on the UI thread"); });
+                watchdog.IsBackground = true;
+                watchdog.Start();
+                Assert.Equal(true, console.Call("OnRequest", "idPolicies", "IsUpdateRequired", new object[0]));
+                answered = true;
+            }
             string scheduled = "<Computers><Computer ComputerName='A' ComputerGuid='{A}' PolicyGuid='{P1}' PendingDeployment='1' ScheduleDeployment='46400'/></Computers>";
             using (TestConsole console = new TestConsole("Computers.xml", scheduled).Open())
                 Assert.Equal("IsUpdateRequired: False", console.Request("IsUpdateRequired"));
@@ -180,7 +190,17 @@ namespace Tests
                 found.ComputerGuid = "{C9}";
                 stored.AddComputer(found);
                 stored.Commit();
-                console.Request("DiscoveryStatusEvent NEW_COMPUTER_ADDED PC-FOUND,PC-OTHER");
+                // The event comes on the discovery thread: checked, as when debugging on Windows,
+                // touching a control from there would throw.
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    console.Request("DiscoveryStatusEvent NEW_COMPUTER_ADDED PC-FOUND,PC-OTHER");
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
                 seen.Add(status.status + ":" + string.Join(",", console.Messages().Take(2)));
                 Assert.Equal(new[] { "DISCOVERY_STARTED:Auto discovery started.", "DISCOVERY_ACTIVE:Auto discovery started.",
                     "DISCOVERY_FINISHED:Auto discovery finished.", "DISCOVERY_FINISHED:Auto discovery sent an alert.", "UNKNOWN:Auto discovery sent an alert.",

@@ -80,3 +80,9 @@ int QueryServiceConfig(void *handle, QUERY_SERVICE_CONFIG *config, uint32_t size
     config->lpDisplayName = put(&at, display);
     return 1;
 }
+
+/* Only the handles this library hands out can be closed; they are static, so nothing is freed. */
+int CloseServiceHandle(void *handle)
+{
+    return handle == &manager || handle == &service;
+}
