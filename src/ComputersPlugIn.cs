@@ -2000,6 +2000,10 @@ namespace Computers
 
         public override object OnRequest(string senderId, string method, params Object[] list)
         {
+            // Requests also come from the services' threads. The handlers set controls, so a
+            // request from another thread is handled on the UI thread.
+            if (this.InvokeRequired)
+                return this.Invoke(new Func<string, string, Object[], object>(this.OnRequest), senderId, method, list);
             // debug
             GFILog.LogInfo("Request received from {0}, method {1}", senderId, method);
             #region Switch method cases
@@ -2063,8 +2067,7 @@ namespace Computers
                                     theThread.Start();
                                     this.Framework.BroadcastRequest(this.ID, "MonitorComputersRefresh");
                                     GFILog.LogInfo("ReloadComputers");
-                                    // This runs on the discovery thread; the reload sets controls.
-                                    this.Invoke(new DelegateFromThread(this.ReloadComputers));
+                                    this.ReloadComputers();
                                 }
                                 else
                                 {

@@ -133,14 +133,23 @@ namespace Tests
 
         /// <summary>
         /// Hands a request line to the page from a worker thread, as the console stand-in does,
-        /// and returns what it printed.
+        /// and returns what it printed. Meanwhile a control touched from another thread throws,
+        /// as when debugging on Windows.
         /// </summary>
         public string Request(string line)
         {
             string result = null;
             Thread console = new Thread(() => result = Host.Program.Request(Page, line));
+            Control.CheckForIllegalCrossThreadCalls = true;
             console.Start();
-            Ui.WaitFor(() => !console.IsAlive);
+            try
+            {
+                Ui.WaitFor(() => !console.IsAlive);
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
             WaitIdle();
             return result;
         }

@@ -84,12 +84,13 @@ namespace Tests
         {
             using (TestConsole console = new TestConsole().Open())
             {
-                Assert.Equal("IsUpdateRequired: True", console.Request("IsUpdateRequired"));
-                // Another page asks from the UI thread; should that hang, the run ends failing.
+                // The request is answered on the UI thread; should that hang, the run ends failing.
                 bool answered = false;
                 Thread watchdog = new Thread(() => { Thread.Sleep(15000); if (!answered) Environment.FailFast("IsUpdateRequired hangs on the UI thread"); });
                 watchdog.IsBackground = true;
                 watchdog.Start();
+                Assert.Equal("IsUpdateRequired: True", console.Request("IsUpdateRequired"));
+                // Another page asks from the UI thread itself.
                 Assert.Equal(true, console.Call("OnRequest", "idPolicies", "IsUpdateRequired", new object[0]));
                 answered = true;
             }
@@ -190,17 +191,7 @@ namespace Tests
                 found.ComputerGuid = "{C9}";
                 stored.AddComputer(found);
                 stored.Commit();
-                // The event comes on the discovery thread: checked, as when debugging on Windows,
-                // touching a control from there would throw.
-                Control.CheckForIllegalCrossThreadCalls = true;
-                try
-                {
-                    console.Request("DiscoveryStatusEvent NEW_COMPUTER_ADDED PC-FOUND,PC-OTHER");
-                }
-                finally
-                {
-                    Control.CheckForIllegalCrossThreadCalls = false;
-                }
+                console.Request("DiscoveryStatusEvent NEW_COMPUTER_ADDED PC-FOUND,PC-OTHER");
                 seen.Add(status.status + ":" + string.Join(",", console.Messages().Take(2)));
                 Assert.Equal(new[] { "DISCOVERY_STARTED:Auto discovery started.", "DISCOVERY_ACTIVE:Auto discovery started.",
                     "DISCOVERY_FINISHED:Auto discovery finished.", "DISCOVERY_FINISHED:Auto discovery sent an alert.", "UNKNOWN:Auto discovery sent an alert.",
