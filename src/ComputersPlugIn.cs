@@ -821,7 +821,7 @@ namespace Computers
                     for (int i = 0; i < this.CurrentComputersList.Count; i++)
                     {
                         Object o = this.CurrentComputersList[i].GetColumnOrderCriteria((ComputersColumn)reorderedColumn);
-                        this.CurrentSortedComputersList.Add((string)o.ToString(), i);
+                        this.CurrentSortedComputersList.Add(o.ToString(), i);
                     }
                     CurrentSortedComputersList.Sort(SortList);
                 }
@@ -1057,7 +1057,7 @@ namespace Computers
             // The deployment menu is not offered while a reload is running.
             if (this.computersThreadIsRunning)
                 return;
-            this.deploymentMenu.Show( (Control) this.labelBand, e.X, e.Y);
+            this.deploymentMenu.Show(this.labelBand, e.X, e.Y);
         }
 
         private void CheckDeploymentBannerIsRequired()
@@ -1178,7 +1178,7 @@ namespace Computers
             }
             if (this.computersSelection == null)
                 this.computersSelection = new Computers.SelectComputersDeployment();
-            this.computersSelection.ComputersObj = (ESECCrmi.Computers) this.CrmiComputers;
+            this.computersSelection.ComputersObj = this.CrmiComputers;
             this.computersSelection.SheduleOperation= false;
             this.computersSelection.SelectedPolicy = "";
 
@@ -1225,7 +1225,7 @@ namespace Computers
 
             if (this.computersSelection == null)
                 this.computersSelection = new Computers.SelectComputersDeployment();
-            this.computersSelection.ComputersObj = (ESECCrmi.Computers) this.CrmiComputers;
+            this.computersSelection.ComputersObj = this.CrmiComputers;
 
             
             this.computersSelection.SheduleOperation = true;

@@ -484,7 +484,7 @@ namespace Computers
                     // Skips the 8-byte header, so entry i starts at globalMem + 8 + i *
                     // sizeof(DS_SELECTION).
                     start += Marshal.SizeOf(typeof(uint)) * 2;
-                    GFILog.LogInfo("ObjectPickerUtilities.ProcessSelections - total selected users & groups : {0}", (object)count);
+                    GFILog.LogInfo("ObjectPickerUtilities.ProcessSelections - total selected users & groups : {0}", count);
 
                     for (int i = 0; i < count; i++)
                     {

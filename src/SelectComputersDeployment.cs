@@ -199,7 +199,7 @@ namespace Computers
 
             for (int i = 0; i < tvComputers.Nodes.Count; i++)
             {
-                TreeNode nodePolicy = (TreeNode)tvComputers.Nodes[i];
+                TreeNode nodePolicy = tvComputers.Nodes[i];
 
                 for (int j = 0; j < nodePolicy.Nodes.Count; j++)
                 {
