@@ -70,9 +70,7 @@ namespace Computers
         if (field == 0)
         { return ""; }
 
-        string retVal = DateTime.FromOADate(field).ToString();
-
-        return retVal;
+        return DateTime.FromOADate(field).ToString();
       }
       // This column always shows slot 4 and ignores the map.
       if (computerColumn == ComputersColumn.SheduledFor)

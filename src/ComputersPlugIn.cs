@@ -287,7 +287,6 @@ namespace Computers
                     navPnComputers.SelectedNode = navPnComputers.Nodes[0];
             }
             navPnComputers.Title = Computers.Properties.Resources.ComputerGroupsName + ":";
-            CommonUtils.ListViewUtils lvUtils = new CommonUtils.ListViewUtils();
             GfiLogging.GFILog.LogInfo("Exiting from OnSelect");
         }
         private void LoadGroups(bool refreshTree)
@@ -517,8 +516,6 @@ namespace Computers
                 ESECCrmi.Computers computers = this.CrmiComputers;
                 computers.Begin();
                 GFILog.LogInfo("Computers begin");
-                int count_computers = computers.GetComputerCount();
-                string debugLog = count_computers.ToString();
                 int i = 0;
 
                 List<ESECCrmi.Computer> compRows = new List<ESECCrmi.Computer> { };
@@ -665,8 +662,7 @@ namespace Computers
             #region Sort List
             localSortedComputersList.Sort(SortList);
             #endregion
-            string elapstedTimeStr = "elapsed time {0}";
-            GFILog.LogInfo(elapstedTimeStr, (DateTime.Now - startTime).ToString());
+            GFILog.LogInfo("elapsed time {0}", (DateTime.Now - startTime).ToString());
 
             // The flag is cleared before OnReloadComputersFinished runs.
             // ReorderComputersForColumn, called from there, returns at once while the flag is
@@ -1637,7 +1633,6 @@ namespace Computers
             // The "without uninstall" mode lasts for one delete only. It is reset whatever the
             // path taken.
             this.deleteWithoutUninstall = false;
-            string debugMessage = computers.GetComputerCount().ToString();
 
             DelegateFromThread d = onDeleteComputersFinished;
             this.Invoke(d);
