@@ -1149,9 +1149,9 @@ namespace Computers
         #region Legacy key combinations
         protected override bool ProcessDialogKey(Keys keyData)
         {
-            Keys pageDownKeys = Keys.D | Keys.Control;
+            Keys deployNowKeys = Keys.D | Keys.Control;
             // Ctrl+D deploys now, but only while the deployment banner label is visible.
-            if (this.labelBand.Visible && keyData == pageDownKeys)
+            if (this.labelBand.Visible && keyData == deployNowKeys)
             {
                 this.deployAgentsToolStripMenuItem1_Click(null, null);
                 return true;
@@ -1232,7 +1232,7 @@ namespace Computers
                 ScheduleDeployment sd = new ScheduleDeployment();
                 if (sd.ShowDialog(this) == DialogResult.OK)
                 {
-                    bool noPolicyAssined = false;
+                    bool noPolicyAssigned = false;
                     ESECCrmi.Computers computers = this.CrmiComputers;
                     computers.Begin();
                     for (int i = 0; i < computerGuids.Count; i++)
@@ -1243,7 +1243,7 @@ namespace Computers
                             // Computers without a policy keep no schedule. They only trigger the
                             // warning after commit.
                             if (comp.PolicyGuid == null || comp.PolicyGuid == "")
-                                noPolicyAssined = true;
+                                noPolicyAssigned = true;
                             else
                                 comp.ScheduleDeployment = sd.ScheduleData;
                         }
@@ -1252,7 +1252,7 @@ namespace Computers
                     }
                     computers.Commit();
                     this.computersListChanged = true;
-                    if (noPolicyAssined)
+                    if (noPolicyAssigned)
                     {
                         MsgBox.Show(Computers.Properties.Resources.NoPolicyDeploymentWarning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }

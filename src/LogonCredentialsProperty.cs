@@ -13,11 +13,11 @@ namespace Computers
         private List<string> computerList = null;
         private ESECCrmi.Computers extComputers = null;
 
-        public LogonCredentialsProperty(string group, List<string> extComputers)
+        public LogonCredentialsProperty(string group, List<string> computerGuids)
         {
             InitializeComponent();
             groupGuid = group;
-            computerList = extComputers;
+            computerList = computerGuids;
         }
 
         public ESECCrmi.PolicySettings MyPolicySettings

@@ -95,10 +95,10 @@ namespace Computers
 			//fill the combo box
 			groups = new ESECCrmi.ComputerGroups();
 			groups.Begin();
-			bool done = groups.MoveFirstGroup();
+			bool moreGroups = groups.MoveFirstGroup();
 			string name = "";
 			int i = 0;
-			while (done)
+			while (moreGroups)
 			{
 				name = groups.GetProperty("groupName");
 				cbProtection.Items.Add(name);
@@ -107,7 +107,7 @@ namespace Computers
 				i++;
 				if (currentGroupName == name)
 					cbProtection.SelectedIndex = i;
-				done = groups.MoveNextGroup();
+				moreGroups = groups.MoveNextGroup();
 			}
 			groups.Cancel();
 			cbProtection_SelectedIndexChanged(null, null);

@@ -13,7 +13,7 @@ namespace Computers
     public new T this[int index]
     {
       set { lock (this) base[index] = value; }
-      get { T t1; lock (this) t1 = base[index]; return t1; }
+      get { T item; lock (this) item = base[index]; return item; }
     }
 
     public new void Clear()

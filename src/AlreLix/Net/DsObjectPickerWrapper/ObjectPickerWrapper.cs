@@ -36,24 +36,24 @@ namespace AlreLix.Net.DsObjectPickerWrapper
             {
                 IntPtr elem = pDsSL;
 
-                int m_iItems = Marshal.ReadInt32(elem);
+                int count = Marshal.ReadInt32(elem);
 
-                if (m_iItems > 0)
+                if (count > 0)
                 {
-                    aObject = new ADObject[m_iItems];
+                    aObject = new ADObject[count];
 
                     elem += Marshal.SizeOf(typeof(uint)) * 2;
 
-                    for (int i = 0; i < m_iItems; i++)
+                    for (int i = 0; i < count; i++)
                     {
 
                         // The strings lie in the same global block and go with the medium.
-                        DS_SELECTION temp = (DS_SELECTION)System.Runtime.InteropServices.Marshal.PtrToStructure(elem, typeof(DS_SELECTION));
+                        DS_SELECTION selection = (DS_SELECTION)Marshal.PtrToStructure(elem, typeof(DS_SELECTION));
                         elem += Marshal.SizeOf(typeof(DS_SELECTION));
                         aObject[i] = new ADObject();
-                        aObject[i].Name = temp.pwzName;
-                        aObject[i].UPN = temp.pwzADsPath;
-                        aObject[i].ClassName = temp.pwzClass.ToLower();
+                        aObject[i].Name = selection.pwzName;
+                        aObject[i].UPN = selection.pwzADsPath;
+                        aObject[i].ClassName = selection.pwzClass.ToLower();
                     }
                 }
             }
